@@ -193,10 +193,10 @@ namespace ScanBarServer
                                 AddDetail(pHelper.socket.RemoteEndPoint, strMsg);
                             }
                         }
-                        // This adds endIndex to index instead of assigning it. begin and end are
-                        // never reset, so a second frame in the same datagram is not parsed the
-                        // same way.
-                        index = index + endIndex + 2;
+                        // Go on right after this frame's "##" and look for the next "@@".
+                        index = endIndex + 2;
+                        begin = false;
+                        end = false;
                     }
                     else
                     {
