@@ -44,8 +44,8 @@ namespace ScanBarServer
 
             tiStart.Interval = 1000;
             tiStart.Enabled = true;
-            // Opening here only sets the toolbar state if the socket binds. On failure the buttons
-            // stay as designed and only a log line records the error.
+            // Opening here only sets the toolbar state if the socket binds. On failure the helper
+            // is closed again, the buttons show the stopped state and a log line records the error.
             OpenTcpHelper(strServerHost, intServerPort);
         }
 
@@ -85,8 +85,8 @@ namespace ScanBarServer
                 this.m_tcpHelper.AsyncSocketAcceptEvent += new TcpWrapper.AsyncSocketAcceptEventHandler(tcpHelper_OnSocketAccept);
                 this.m_tcpHelper.AsyncSocketClosedEvent += new TcpWrapper.AsyncSocketClosedEventHandler(tcpHelper_OnSocketClosed);
                 this.m_tcpHelper.AsyncOpen();
-                // If the socket is not bound, execution falls through to return false with no log
-                // entry.
+                // If the socket is not bound, execution falls through to close the helper and
+                // return false with no error logged.
                 if (m_tcpHelper.socket.IsBound)
                 {
                     SetInfo(string.Format("条码服务器[{0}:{1}]启动成功!", strHost, port));
@@ -101,6 +101,7 @@ namespace ScanBarServer
                 SetInfo("条码服务器初始化失败:" + ex.ToString());
             }
             #endregion
+            CloseTcpHelper();
             return false;
         }
 
