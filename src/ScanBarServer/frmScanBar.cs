@@ -249,8 +249,7 @@ namespace ScanBarServer
             {
                 invokeDelegate dg = new invokeDelegate(() =>
                     {
-                        DateTime dtNow = DateTime.Now;
-                        string strTime = dtNow.ToLocalTime().ToString();
+                        string strTime = DateTime.Now.ToLocalTime().ToString();
                         // The whole log is kept in the text box and rewritten on each append, so
                         // cost grows with the log length.
                         txtLogText.Text += "<" + strTime + ">" + strInfo + "\r\n";
@@ -263,8 +262,7 @@ namespace ScanBarServer
             }
             else
             {
-                DateTime dtNow = DateTime.Now;
-                string strTime = dtNow.ToLocalTime().ToString();
+                string strTime = DateTime.Now.ToLocalTime().ToString();
                 txtLogText.Text += "<" + strTime + ">" + strInfo + "\r\n";
                 txtLogText.Focus();//获取焦点
                 txtLogText.Select(this.txtLogText.TextLength, 0);//设置光标的位置到文本尾
@@ -312,8 +310,7 @@ namespace ScanBarServer
                         // text.
                         item.SubItems.Add("");
                         item.SubItems.Add(ep.ToString());
-                        DateTime dtNow = DateTime.Now;
-                        item.SubItems.Add(dtNow.ToLocalTime().ToString());
+                        item.SubItems.Add(DateTime.Now.ToLocalTime().ToString());
                         lstBar.BeginUpdate();
                         lstBar.Items.Add(item);
                         lstBar.EndUpdate();
@@ -327,8 +324,7 @@ namespace ScanBarServer
                 item.Text = lstBar.Items.Count.ToString();
                 item.SubItems.Add("");
                 item.SubItems.Add(ep.ToString());
-                DateTime dtNow = DateTime.Now;
-                item.SubItems.Add(dtNow.ToLocalTime().ToString());
+                item.SubItems.Add(DateTime.Now.ToLocalTime().ToString());
                 lstBar.BeginUpdate();
                 lstBar.Items.Add(item);
                 lstBar.EndUpdate();
@@ -465,8 +461,7 @@ namespace ScanBarServer
                             item.SubItems.Add("Fail");
                             this.SetInfo(strR);
                         }
-                        DateTime dtNow = DateTime.Now;
-                        item.SubItems.Add(dtNow.ToLocalTime().ToString());
+                        item.SubItems.Add(DateTime.Now.ToLocalTime().ToString());
 
                         lstDetail.BeginUpdate();
                         lstDetail.Items.Add(item);
@@ -512,8 +507,7 @@ namespace ScanBarServer
                     item.SubItems.Add("Fail");
                     this.SetInfo(strR);
                 }
-                DateTime dtNow = DateTime.Now;
-                item.SubItems.Add(dtNow.ToLocalTime().ToString());
+                item.SubItems.Add(DateTime.Now.ToLocalTime().ToString());
 
                 lstDetail.BeginUpdate();
                 lstDetail.Items.Add(item);
